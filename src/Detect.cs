@@ -1,0 +1,41 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Eat prompt for a parent carrying AnimalHP, using the shared eat button and progress bar.
+/// </summary>
+public class Detect : MonoBehaviour
+{
+
+    private Image eatBt;
+    private Image eatBar;
+    GameObject player;
+    // Start is called before the first frame update
+    void Start()
+    {
+        eatBt = GameObject.Find("eatButton").GetComponent<Image>();
+        // Zero size keeps both active, so later name and tag lookups still find them.
+        eatBt.rectTransform.sizeDelta = Vector3.zero;
+        eatBar = GameObject.FindGameObjectWithTag("eatprogress").GetComponent<Image>();
+        eatBar.rectTransform.localScale = Vector3.zero;
+    }
+    private void OnTriggerStay(Collider other)
+    {
+        // Checked every physics step while inside, so the prompt appears right after death.
+        if (other.tag == "Player"&&GetComponentInParent<AnimalHP>().isDie)
+        {
+            eatBar.rectTransform.localScale = Vector3.one;
+            eatBt.rectTransform.sizeDelta = new Vector3(80, 80, 0);
+
+        }
+    }
+    private void OnTriggerExit(Collider other)
+    {
+        // Leaving hides the shared prompt even if another corpse trigger still holds the player.
+        if (other.tag == "Player")
+        {
+            eatBt.rectTransform.sizeDelta = Vector3.zero;
+            eatBar.rectTransform.localScale = Vector3.zero;
+        }
+    }
+}
