@@ -18,8 +18,8 @@ public class bridgebreak : MonoBehaviour
         {
             this.gameObject.transform.GetChild(i).gameObject.GetComponent<Rigidbody>().useGravity = true;
             this.gameObject.transform.GetChild(i).gameObject.GetComponent<Rigidbody>().isKinematic = false;
-            Invoke("breaknow", 6);
         }
+        Invoke("breaknow", 6);
     
     }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -30,7 +31,7 @@ public abstract class SceneTest
     /// <summary>Sets each unset public object field to a new object (or component) named after the field.</summary>
     protected static T Fill<T>(T c) where T : Component
     {
-        foreach (var f in c.GetType().GetFields())
+        foreach (var f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
             if (f.GetValue(c) == null && typeof(UnityEngine.Object).IsAssignableFrom(f.FieldType))
                 f.SetValue(c, Make(f.FieldType, f.Name));
         return c;

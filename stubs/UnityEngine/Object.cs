@@ -55,7 +55,6 @@ namespace UnityEngine
         }
 
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy =>
             active && !destroyed && (transform.parent is null ? !prefab : transform.parent.gameObject.activeInHierarchy);
