@@ -65,7 +65,7 @@ namespace UnityEngine
             if (active == value) return;
             active = value;
             if (!activeInHierarchy) return;
-            foreach (var mb in Tree(true).SelectMany(go => go.components).OfType<MonoBehaviour>().ToList())
+            foreach (var mb in Engine.Behaviours(Tree(true)))
                 if (mb.awoken && mb.enabled) Engine.Call(mb, "OnEnable");
         }
 
