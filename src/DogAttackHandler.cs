@@ -32,9 +32,9 @@ public class DogAttackHandler : MonoBehaviour
                     Debug.Log("cars destroyed" + StaticClass.carsdestroyed);
                     car = other.gameObject;
                     Invoke("firebumb", 2f);
-                    Invoke("activateonce", 5f);
                 }
                 else { StaticClass.carsdestroyed += 1; }
+                Invoke("activateonce", 5f);
             }
         }
         if (other.gameObject.tag == "tree")

@@ -53,7 +53,7 @@ public class LevelModeTarget : MonoBehaviour
         // full-screen video plays.
         if (player.isFirstDie)
         {
-            if (killPigAmount < 1)
+            if (canDo)
             {
                 taskOverGetText.transform.localScale = Vector3.zero;
                 taskStateTextFail.transform.localScale = Vector3.one;
@@ -97,7 +97,7 @@ public class LevelModeTarget : MonoBehaviour
                 AddGold(20);
                 canDo = false;
             }
-            // Fail is checked every frame, even after the goal is met.
+            // Fail is called every frame and does nothing once the goal is met.
             Fail();
         }
         if (nowLevelName == "kbear")

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Wolf0 Walks in from far away and fights back after being hit. Bites the player's
-/// health bar once a second while its attack state plays, and can be eaten after dying.
+/// Walks in from far away and fights back after being hit. Bites the player's health bar once a
+/// second while its attack state plays, and can be eaten after dying.
 /// </summary>
 public class Wolf : MonoBehaviour
 {

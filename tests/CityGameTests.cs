@@ -27,6 +27,7 @@ public class CityGameTests : SceneTest
 
         Touch(dog, Obj("car", "car"));
         Assert.Equal(1, StaticClass.carsdestroyed);
+        Run(5.1f);
 
         var wreck = Obj("wreck", "car");
         var mesh = wreck.AddComponent<MeshRenderer>();
@@ -34,7 +35,7 @@ public class CityGameTests : SceneTest
         wreck.AddComponent<ObjectDestruction>();
         var blast = Obj("blast", null, wreck);
         blast.SetActive(false);
-        Touch(Add<DogAttackHandler>("dog2").gameObject, wreck);
+        Touch(dog, wreck);
         Run(1.9f);
         Assert.Equal(1, StaticClass.carsdestroyed);
         Run(0.2f);

@@ -51,11 +51,16 @@ public class LevelModeTests : SceneTest
     }
 
     [Fact]
-    public void First_death_shows_fail_and_mutes_then_LvFinal_restarts_or_leaves()
+    public void First_death_before_the_goal_shows_fail_and_mutes_then_LvFinal_restarts_or_leaves()
     {
-        var target = Mission("kpig");
+        var target = Mission("kwolf");
         var final = Add<LvFinal>("LvFinal");
+        var pig = (Pig)Animal("pig", 10);
+        pig.gameObject.AddComponent<AnimalDieLogic>();
         Run(0.1f);
+        pig.Hp = 0;
+        Run(1f);
+        Assert.Equal(1, target.killPigAmount);
         hp.fillAmount = 0;
         Run(0.2f);
         Assert.Equal(Vector3.one, Scale("taskStateTextFail"));
