@@ -33,13 +33,16 @@ public class CharacterSelectionHandler : MonoBehaviour
 
     }
     /// <summary>
-    /// Each opening restarts on the first character. An unset "lu" reads as 0, which shows the next
-    /// button.
+    /// Each opening restarts on the first character, shown, with "lu" back at 0, which shows the
+    /// next button.
     /// </summary>
     private void OnEnable()
     {
         c1 = true;
         c2 = false;
+        characters[0].SetActive(true);
+        characters[1].SetActive(false);
+        PlayerPrefs.SetInt("lu", 0);
         Debug.Log(PlayerPrefs.GetInt("Chara123")+"Chara123");
         if (PlayerPrefs.GetInt("Chara123") == 1)
         {

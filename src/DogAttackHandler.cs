@@ -39,7 +39,7 @@ public class DogAttackHandler : MonoBehaviour
         }
         if (other.gameObject.tag == "tree")
         {
-            car = other.gameObject;
+            GameObject car = other.gameObject;
             // A tree gets its 1-mass Rigidbody only on the first hit, so repeated hits don't stack
             // components.
             if (other.gameObject.GetComponent<Rigidbody>() == null)

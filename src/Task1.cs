@@ -54,9 +54,8 @@ public class Task1 : MonoBehaviour
         transform.GetChild(0).GetChild(0).GetChild(0).
             GetComponent<Text>().text = string.Format("{0:D2}:{1:D2}", (int)taskTime / 60, (int)taskTime % 60);
 
-        // The "/3" is fixed text and does not follow targetAmount.
         transform.GetChild(0).GetChild(0).
-            GetComponent<Text>().text = killPigsAmount + "/3";
+            GetComponent<Text>().text = killPigsAmount + "/" + targetAmount;
 
         // canDo stops a second XP award while the delayed Destroy is pending.
         if(killPigsAmount == targetAmount && canDo)

@@ -22,9 +22,9 @@ public class targetcarshandler : MonoBehaviour
         // Wins only on levels 4, 7, 8 and 10. On other levels the counter text still updates.
         if (StaticClass.levelIndex == 4 || StaticClass.levelIndex == 7 || StaticClass.levelIndex == 8 || StaticClass.levelIndex == 10)
         {
-            // The win needs an exact match. The once flag stops the 5 s win from being scheduled
-            // again on later frames.
-            if (StaticClass.carsdestroyed == StaticClass.targetcars && once == true)
+            // The win needs the target reached or passed. The once flag stops the 5 s win from
+            // being scheduled again on later frames.
+            if (StaticClass.carsdestroyed >= StaticClass.targetcars && once == true)
             {
                 once = false;
                 Invoke("gamewin", 5f);

@@ -36,6 +36,9 @@ public class CityGameTests : SceneTest
         var blast = Obj("blast", null, wreck);
         blast.SetActive(false);
         Touch(dog, wreck);
+        var tree = Obj("tree", "tree");
+        Touch(dog, tree);
+        Touch(dog, tree);
         Run(1.9f);
         Assert.Equal(1, StaticClass.carsdestroyed);
         Run(0.2f);
@@ -44,10 +47,6 @@ public class CityGameTests : SceneTest
         Assert.False(mesh.enabled);
         Run(3f);
         Assert.True(wreck == null);
-
-        var tree = Obj("tree", "tree");
-        Touch(dog, tree);
-        Touch(dog, tree);
         Assert.Single(tree.GetComponentsInChildren<Rigidbody>());
         Assert.Equal(1f, tree.GetComponent<Rigidbody>().mass);
     }
@@ -257,17 +256,19 @@ public class CityGameTests : SceneTest
     }
 
     [Fact]
-    public void Cars_win_only_on_an_exact_count_on_the_car_levels()
+    public void Cars_win_at_or_past_the_count_only_on_the_car_levels()
     {
         Levels(7);
         Time.timeScale = 1;
         Cars(2);
-        StaticClass.carsdestroyed = 3;
-        Run(6f);
         StaticClass.levelIndex = 5;
         StaticClass.carsdestroyed = 2;
         Run(6f);
         Assert.Equal(0, Cash);
+        StaticClass.levelIndex = 7;
+        StaticClass.carsdestroyed = 3;
+        Run(5.1f);
+        Assert.Equal(100, Cash);
     }
 
     [Fact]

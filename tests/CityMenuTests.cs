@@ -132,6 +132,8 @@ public class CityMenuTests : SceneTest
         Assert.False(select.characterPreview.activeSelf || select.gameObject.activeSelf);
         Assert.Equal(new[] { "Move" }, Engine.ActivityCalls);
         select.gameObject.SetActive(true);
+        Assert.Equal(new[] { true, false }, select.characters.Select(c => c.activeSelf));
+        Assert.Equal(0, PlayerPrefs.GetInt("lu"));
         select.OnButton("Next");
         Assert.Equal(1, StaticClass.characterIndex);
 
